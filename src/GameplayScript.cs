@@ -126,6 +126,13 @@ public class GamePlayScript : MonoBehaviour {
 		}
 	}
 
+	public void StartButtonClicked()
+	{
+		objectiveDialogue.SetActive(false);
+		isGameStarted = true;
+		ShowGameButtons();
+	}
+
 	public void ShowGameComplete() {
 		int mode = PlayerPrefs.GetInt("SelectedMode");
 		// totalLevels counts unlocked levels for this mode, starting at 1.
@@ -155,6 +162,10 @@ public class GamePlayScript : MonoBehaviour {
 		float time = PlayerPrefs.GetFloat ("Time");
 		print (time);
 		Invoke ("Wait_Img_FunComp", 2f);
+	}
+	void adCallcomp()
+	{
+		GameObject.Find ("CompleteImage").GetComponent<Image> ().enabled = true;
 	}
 	void Wait_Img_FunComp()
 	{

@@ -52,7 +52,7 @@ public class LevelSelectionScript : MonoBehaviour {
 
 	public void LevelButtonClicked(int level) {
 		// Button indices are 0-based; levels are stored 1-based.
-		PlayerPrefs.SetInt ("CurrentLevel", level + 1);
+		PlayerPrefs.SetInt ("CurrentLevel" + PlayerPrefs.GetInt ("SelectedMode"), level + 1);
 		currentLevel = level+1;
 		PlayerPrefs.SetInt("LevelValue",currentLevel);
 		print ("LevelValue = " + PlayerPrefs.GetInt ("LevelValue"));

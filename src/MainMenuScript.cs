@@ -88,6 +88,13 @@ using Firebase.Analytics;
 	MainMenuPanel.SetActive (false);
 }
 
+public void ModeButtonClicked(int mode)
+{
+	PlayerPrefs.SetInt("SelectedMode", mode);
+	BusselectionPanel.SetActive (false);
+	LevelselectionPanel.SetActive (true);
+}
+
 public void RateButtonClicked()
 {
 	// Pressing Rate also stops the automatic prompt from coming back.
