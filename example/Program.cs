@@ -34,6 +34,7 @@ public static class Program {
 					?? throw new Exception("no active " + target[0]);
 				var method = script.GetType().GetMethod(target[1]) ?? throw new Exception("no public " + words[1]);
 				method.Invoke(script, words.Length > 2 ? new object[] { int.Parse(words[2]) } : null);
+				PlayerLoop.Frame(0.02f);
 				break;
 			case "key":
 				PlayerLoop.pressed = Enum.Parse<KeyCode>(words[1]);
