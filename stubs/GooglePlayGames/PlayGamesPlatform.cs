@@ -41,7 +41,7 @@ namespace GooglePlayGames {
 		}
 
 		public void ReportProgress(string achievementID, double progress, Action<bool> callback) {
-			if (progress >= 100) achievements.Add(achievementID);
+			if (progress >= 100 && achievements.Add(achievementID)) Console.WriteLine("Achievement unlocked: " + achievementID);
 			callback(true);
 		}
 
