@@ -8,6 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public static class Program {
+	const float FrameTime = 0.02f;
 
 	public static void Main() {
 		Start();
@@ -19,7 +20,7 @@ public static class Program {
 	public static void Start() {
 		PlayerLoop.builder = Build;
 		PlayerLoop.Load(0);
-		PlayerLoop.Frame(0.02f);
+		PlayerLoop.Frame(FrameTime);
 	}
 
 	/// <summary>Carries out one command; one it cannot carry out prints a line saying so.</summary>
@@ -34,13 +35,13 @@ public static class Program {
 					?? throw new Exception("no active " + target[0]);
 				var method = script.GetType().GetMethod(target[1]) ?? throw new Exception("no public " + words[1]);
 				method.Invoke(script, words.Length > 2 ? new object[] { int.Parse(words[2]) } : null);
-				PlayerLoop.Frame(0.02f);
+				PlayerLoop.Frame(FrameTime);
 				break;
 			case "key":
 				PlayerLoop.pressed = Enum.Parse<KeyCode>(words[1]);
 				break;
 			case "wait":
-				for (int frames = (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / 0.02f); frames > 0; frames--) PlayerLoop.Frame(0.02f);
+				for (int frames = (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / FrameTime); frames > 0; frames--) PlayerLoop.Frame(FrameTime);
 				break;
 			case "park":
 				GameObject point = PlayerLoop.Active.FirstOrDefault(o => o.GetComponent<FinalPositionScript>() != null)
