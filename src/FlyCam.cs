@@ -81,7 +81,7 @@ public class FlyCam : MonoBehaviour {
 		{
 			// This view has no LookAt, so the camera keeps the eased euler angles for this marker.
 			transform.position = new Vector3 (Mathf.SmoothStep (transform.position.x, endMarker3.position.x + 2, speed), changeYvalue2, Mathf.SmoothStep (transform.position.z, endMarker3.position.z - 5, speed));
-			transform.eulerAngles = new Vector3 (Mathf.SmoothStep (transform.localRotation.x, endMarker3.localRotation.x, speed), changeYvalue1, Mathf.SmoothStep (transform.localRotation.z, endMarker3.localRotation.z, speed));
+			transform.eulerAngles = new Vector3 (Mathf.SmoothStep (transform.eulerAngles.x, endMarker3.eulerAngles.x, speed), Mathf.SmoothStep (transform.eulerAngles.y, endMarker3.eulerAngles.y, speed), Mathf.SmoothStep (transform.eulerAngles.z, endMarker3.eulerAngles.z, speed));
 		}
 	}
 }

@@ -133,11 +133,14 @@ public class GameTests {
 
 	[Fact]
 	public void ShowcaseCamerasWrapAroundAndEaseToTheMarker() {
+		Find("ShowroomMarker4").transform.eulerAngles = new Vector3(10, 90, 0);
 		Run("click MoveCamera.LeftBtnmoveclick", "click FlyCam.LeftBtnmoveclick", "wait 10");
 		Assert.Equal(6, MoveCamera.away);
 		Assert.Equal(4, FlyCam.away);
 		Assert.Equal(110, Find("BusCamera").transform.position.x, 2);
 		Assert.Equal(55, Find("ShowroomCamera").transform.position.z, 2);
+		Assert.Equal(10, Find("ShowroomCamera").transform.eulerAngles.x, 1);
+		Assert.Equal(90, Find("ShowroomCamera").transform.eulerAngles.y, 1);
 		Run("click MoveCamera.RightBtnmoveclick", "click FlyCam.RightBtnmoveclick", "wait 0.02");
 		Assert.Equal(1, MoveCamera.away);
 		Assert.Equal(1, FlyCam.away);

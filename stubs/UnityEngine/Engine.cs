@@ -112,7 +112,18 @@ namespace UnityEngine {
 		public Vector3 position;
 		public Quaternion rotation = Quaternion.identity;
 		public Quaternion localRotation { get { return rotation; } set { rotation = value; } }
-		public Vector3 eulerAngles { set { rotation = Quaternion.Euler(value.x, value.y, value.z); } }
+		/// <summary>The rotation as degrees around x, y and z, each from 0 to 360, as Unity gives them.</summary>
+		public Vector3 eulerAngles {
+			get {
+				Quaternion q = rotation;
+				double degrees = 180 / Math.PI;
+				double x = Math.Asin(Math.Clamp(2 * (q.w * q.x - q.y * q.z), -1, 1));
+				double y = Math.Atan2(2 * (q.w * q.y + q.x * q.z), 1 - 2 * (q.x * q.x + q.y * q.y));
+				double z = Math.Atan2(2 * (q.w * q.z + q.x * q.y), 1 - 2 * (q.x * q.x + q.z * q.z));
+				return new Vector3((float)(x * degrees + 360) % 360, (float)(y * degrees + 360) % 360, (float)(z * degrees + 360) % 360);
+			}
+			set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
+		}
 
 		/// <summary>Turns to face the target with the world's up kept up.</summary>
 		public void LookAt(Transform target) {
