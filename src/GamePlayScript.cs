@@ -139,11 +139,11 @@ public class GamePlayScript : MonoBehaviour {
 		int totalLevels = PlayerPrefs.GetInt("totalLevels"+mode,1);
 		int currentLevel = PlayerPrefs.GetInt("CurrentLevel"+mode,1);
 
-		int curcach = PlayerPrefs.GetInt ("UserCash");
+		int curcash = PlayerPrefs.GetInt ("UserCash");
 			// Reward scales with level, e.g. level 4 pays 2000.
-			curcach += 500 * currentLevel;
+			curcash += 500 * currentLevel;
 		RewardText.text = (500 * currentLevel) +"";
-		PlayerPrefs.SetInt ("UserCash", curcach);
+		PlayerPrefs.SetInt ("UserCash", curcash);
 
 
 		// Finishing the highest unlocked level unlocks the next; replaying an earlier level does
@@ -182,9 +182,9 @@ public class GamePlayScript : MonoBehaviour {
 	}
 	void AddCashAchievement()
 	{
-		int curcach = PlayerPrefs.GetInt ("UserCash");
-		curcach += 500;
-		PlayerPrefs.SetInt ("UserCash", curcach);
+		int curcash = PlayerPrefs.GetInt ("UserCash");
+		curcash += 500;
+		PlayerPrefs.SetInt ("UserCash", curcash);
 	}
 	void GameComplete_Dialouge()
 	{
