@@ -89,7 +89,7 @@ public class GameManagerGPGS {
       });
       mHighestPostedScore = highScore;
     } else {
-      Debug.LogWarning("Not reporting score, auth = " + Authenticated + (" " + highScore + " <= " + mHighestPostedScore));
+      Debug.LogWarning("Not reporting score, auth = " + Authenticated + " " + highScore + " <= " + mHighestPostedScore);
     }
   }
 }

@@ -47,11 +47,11 @@ public class GamePlayScript : MonoBehaviour {
 			{
 				RenderSettings.skybox = Resources.Load("Day", typeof(Material)) as Material;
 			}
-			GameObject terrains = Instantiate(Resources.Load("BUS_terrin_01", typeof(GameObject))) as GameObject;
+			Instantiate(Resources.Load("BUS_terrin_01", typeof(GameObject)));
 		} 
 		if(PlayerPrefs.GetInt("SelectedMode") == 2)
 		{
-			GameObject terrainss = Instantiate(Resources.Load("LEVELS_10", typeof(GameObject))) as GameObject;
+			Instantiate(Resources.Load("LEVELS_10", typeof(GameObject)));
 
 		} 
 	}
@@ -159,8 +159,7 @@ public class GamePlayScript : MonoBehaviour {
 		GameObject.Find ("LevelCompleteSound").GetComponent<AudioSource> ().Play ();
 		// Win flow is timed: wait image at 2 s, ad at 4 s, dialog at 4.4 s.
 		Invoke ("adCallcomp", 0.7f);
-		float time = PlayerPrefs.GetFloat ("Time");
-		print (time);
+		print (PlayerPrefs.GetFloat ("Time"));
 		Invoke ("Wait_Img_FunComp", 2f);
 	}
 	void adCallcomp()
