@@ -24,9 +24,12 @@ public class GameTests {
 	/// <summary>Runs the commands and returns what was printed since the last call.</summary>
 	string Run(params string[] commands) {
 		foreach (string command in commands) Program.Run(command);
-		string printed = log.ToString();
-		log.GetStringBuilder().Clear();
-		return printed;
+		// Console.Out locks itself while writing, and Firebase's continuation writes from another thread.
+		lock (Console.Out) {
+			string printed = log.ToString();
+			log.GetStringBuilder().Clear();
+			return printed;
+		}
 	}
 
 	void Menu() {
@@ -59,7 +62,7 @@ public class GameTests {
 
 	[Fact]
 	public void MenuStartsServicesOnceAndHidesItsDialogs() {
-		Assert.True(SpinWait.SpinUntil(() => log.ToString().Contains("Analytics collection enabled: True"), 5000));
+		Assert.True(SpinWait.SpinUntil(() => { lock (Console.Out) return log.ToString().Contains("Analytics collection enabled: True"); }, 5000));
 		Assert.True(Advertisement.IsReady());
 		Assert.True(GameManagerGPGS.Instance.Authenticated);
 		Assert.Null(Find("RateUsDialogue"));
